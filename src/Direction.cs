@@ -1,0 +1,10 @@
+namespace RecycleFamily
+{
+    public enum Direction
+    {
+        Up,
+        Down,
+        Left,
+        Right
+    }
+}
