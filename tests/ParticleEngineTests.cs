@@ -11,8 +11,7 @@ namespace RecycleFamily.Tests
         {
             Game game = Round.Start();
             Boy boy = game.boy;
-            Round.Spawn(game);
-            Round.Walk(boy);
+            Round.Bag(game);
             Round.Click(boy, Round.Bin(boy.boyBag[0]));
             Round.Walk(boy);
             Color[] before = Round.Draw(game, boy.Draw);

@@ -74,9 +74,9 @@ namespace RecycleFamily.Tests
         }
 
         /// <summary>
-        /// Lets MaterialGenerator spawn one item and returns the slot where a click queues it.
+        /// Lets MaterialGenerator spawn one item, clicks it and walks there; returns its slot.
         /// </summary>
-        public static Point Spawn(Game game)
+        public static Point Bag(Game game)
         {
             game.deltaTime = 1201;
             game.boy.MaterialGenerator();
@@ -85,6 +85,7 @@ namespace RecycleFamily.Tests
                 Click(game.boy, slot);
                 if (game.boy.materialsToPick.Count > 0)
                 {
+                    Walk(game.boy);
                     return slot;
                 }
             }

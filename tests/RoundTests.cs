@@ -24,8 +24,7 @@ namespace RecycleFamily.Tests
             Game game = Round.Start();
             Boy boy = game.boy;
 
-            Point slot = Round.Spawn(game);
-            Round.Walk(boy);
+            Point slot = Round.Bag(game);
             Assert.Single(boy.boyBag);
             Material material = boy.boyBag[0];
             Round.Click(boy, slot);
@@ -48,8 +47,7 @@ namespace RecycleFamily.Tests
         {
             Game game = Round.Start();
             Boy boy = game.boy;
-            Round.Spawn(game);
-            Round.Walk(boy);
+            Round.Bag(game);
             Material material = boy.boyBag[0];
             Material wrong = material == Material.Glass ? Material.Paper : Material.Glass;
 
