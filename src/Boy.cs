@@ -999,7 +999,8 @@ namespace RecycleFamily
                 foreach (Obstacle o in obstacleList)
                 {
                     Obstacle obj = o;
-                    if (obj.obstacleOnScreen)
+                    // Litter already waiting to be picked up is not queued a second time.
+                    if (obj.obstacleOnScreen && !materialsToPick.Contains(obj))
                     {
                         if (obj.bounds.Contains((newState.X), (newState.Y)))
                         {

@@ -26,9 +26,12 @@ namespace RecycleFamily.Tests
             foreach (Point slot in Round.Slots)
             {
                 Round.Click(game.boy, slot);
+                Round.Click(game.boy, slot);
             }
 
             Assert.Single(game.boy.materialsToPick);
+            Round.Walk(game.boy);
+            Assert.Single(game.boy.boyBag);
         }
 
         [Fact]
