@@ -993,6 +993,8 @@ namespace RecycleFamily
                 {
                     pathQueue.Enqueue(currentPoint);
                 }
+                // Arrivals until this click's point is reached: the paths queued and the one under way.
+                int untilPickUp = pathQueue.Count + (path.pointList == null ? 0 : 1);
                 #region MaterialToPickup Button
                 // Slots 50 wide at X 205 and 255 share an edge. Rectangle.Contains excludes the
                 // right edge, so a click at X 255 hits only the second slot.
@@ -1004,21 +1006,19 @@ namespace RecycleFamily
                     {
                         if (obj.bounds.Contains((newState.X), (newState.Y)))
                         {
-                            // The counter is built from the pathQueue length after this click's
-                            // own point was enqueued above. That is why the point is enqueued
-                            // before this loop runs.
-                            nextMaterialPickUp.Enqueue(new Times(pathQueue.Count));
+                            // The counter takes in this click's own point, so the point is
+                            // enqueued before this loop runs.
+                            nextMaterialPickUp.Enqueue(new Times(untilPickUp));
                             materialsToPick.Enqueue(obj);
                         }
                     }
                 }
                 #endregion
                 #region Fixed Materials Actions
-                // Fixed targets queue the same way as litter, waiting on the number of paths
-                // queued at click time.
+                // Fixed targets queue the same way as litter, waiting on the same arrivals.
                 if (phoneBoothBox.Contains(newState.X, newState.Y))
                 {
-                    nextMaterialPickUp.Enqueue(new Times(pathQueue.Count));
+                    nextMaterialPickUp.Enqueue(new Times(untilPickUp));
                     Obstacle phoneobs = new Obstacle();
                     phoneobs.Material = Material.PhoneBooth;
                     materialsToPick.Enqueue(phoneobs);
@@ -1026,7 +1026,7 @@ namespace RecycleFamily
                 }
                 if (glassBox.Contains(newState.X, newState.Y))
                 {
-                    nextMaterialPickUp.Enqueue(new Times(pathQueue.Count));
+                    nextMaterialPickUp.Enqueue(new Times(untilPickUp));
                     Obstacle glassobs = new Obstacle();
                     glassobs.Material = Material.DepositGlass;
                     materialsToPick.Enqueue(glassobs);
@@ -1034,7 +1034,7 @@ namespace RecycleFamily
                 }
                 if (plasticBox.Contains(newState.X, newState.Y))
                 {
-                    nextMaterialPickUp.Enqueue(new Times(pathQueue.Count));
+                    nextMaterialPickUp.Enqueue(new Times(untilPickUp));
                     Obstacle plasticobs = new Obstacle();
                     plasticobs.Material = Material.DepositPlastic;
                     materialsToPick.Enqueue(plasticobs);
@@ -1042,14 +1042,14 @@ namespace RecycleFamily
                 }
                 if (paperBox.Contains(newState.X, newState.Y))
                 {
-                    nextMaterialPickUp.Enqueue(new Times(pathQueue.Count));
+                    nextMaterialPickUp.Enqueue(new Times(untilPickUp));
                     Obstacle paperobs = new Obstacle();
                     paperobs.Material = Material.DepositPaper;
                     materialsToPick.Enqueue(paperobs);
                 }
                 if (metalBox.Contains(newState.X, newState.Y))
                 {
-                    nextMaterialPickUp.Enqueue(new Times(pathQueue.Count));
+                    nextMaterialPickUp.Enqueue(new Times(untilPickUp));
                     Obstacle metalobs = new Obstacle();
                     metalobs.Material = Material.DepositMetal;
                     materialsToPick.Enqueue(metalobs);

@@ -61,12 +61,12 @@ namespace RecycleFamily.Tests
         }
 
         /// <summary>
-        /// Updates with the button up until every queued pickup, deposit or call is done.
+        /// Updates with the button up until every queued walk, pickup, deposit or call is done.
         /// </summary>
         public static void Walk(Boy boy)
         {
             MouseState up = Mouse(0, 0, ButtonState.Released);
-            for (int i = 0; i < 5000 && boy.materialsToPick.Count > 0; i++)
+            for (int i = 0; i < 5000; i++)
             {
                 boy.BoyBehavior(up, up, 16);
             }

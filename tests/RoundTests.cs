@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace RecycleFamily.Tests
@@ -30,7 +31,11 @@ namespace RecycleFamily.Tests
             Round.Click(boy, slot);
             Assert.Empty(boy.materialsToPick);
 
+            // Clicked while the walk to the slot, clicked just before, is under way: the bag is
+            // emptied at the bin, not there.
             Round.Click(boy, Round.Bin(material));
+            boy.BoyBehavior(new MouseState(), new MouseState(), 16);
+            Assert.Single(boy.boyBag);
             Round.Walk(boy);
             Assert.Equal(1, Pending(boy, material));
             Assert.Empty(boy.boyBag);
