@@ -475,8 +475,8 @@ namespace RecycleFamily
             }
             else
             {
-                // Clouds drift 20 pixels per second of total game time.
-                cloudsX = (int)(gameTime.TotalGameTime.TotalMilliseconds/50);
+                // Clouds drift 20 pixels per second of total game time, wrapping after one strip.
+                cloudsX = (int)(gameTime.TotalGameTime.TotalMilliseconds/50) % (ScreenWidth*4);
 
                 timeToEnd -= gameTime.ElapsedGameTime.TotalMilliseconds;
                 // Red time starts once a quarter of the round is left. From then on any pending
@@ -988,8 +988,8 @@ namespace RecycleFamily
                     assigned = true;
                 }
 
-                if ((currentPoint.X >= 0) && (currentPoint.X < ScreenWidth) &&
-                    (currentPoint.Y >= 0) && (currentPoint.Y < ScreenHeight))
+                if ((currentPoint.X >= 0) && (currentPoint.X < map.Width) &&
+                    (currentPoint.Y >= 0) && (currentPoint.Y < map.Height))
                 {
                     pathQueue.Enqueue(currentPoint);
                 }
