@@ -998,9 +998,8 @@ namespace RecycleFamily
                 #region MaterialToPickup Button
                 // Slots 50 wide at X 205 and 255 share an edge. Rectangle.Contains excludes the
                 // right edge, so a click at X 255 hits only the second slot.
-                foreach (Obstacle o in obstacleList)
+                foreach (Obstacle obj in obstacleList)
                 {
-                    Obstacle obj = o;
                     // Litter already waiting to be picked up is not queued a second time.
                     if (obj.obstacleOnScreen && !materialsToPick.Contains(obj))
                     {
@@ -1075,8 +1074,7 @@ namespace RecycleFamily
 
             foreach (Obstacle o in obstacleList)
             {
-                Obstacle bo = o;
-                if (bo.obstacleOnScreen)
+                if (o.obstacleOnScreen)
                 {
                    
                     spriteBatch.Draw(o.texture, o.bounds, Color.White);
