@@ -693,7 +693,7 @@ namespace RecycleFamily
         public void BoyBehavior(MouseState newState, MouseState oldState, double deltaTime)
         {
             #region Path travel and Node handling
-            if ((path.pointList != null))
+            if (path.pointList != null)
             {
                 if (boyTravelling == true)
                 {
@@ -893,7 +893,7 @@ namespace RecycleFamily
                                         if (plasticPoints > 9) plasticPoints = 9;
                                         break;
                                 }
-                                if ((plasticPoints == 9 || glassPoints == 9 || paperPoints == 9 || metalPoints == 9))
+                                if (plasticPoints == 9 || glassPoints == 9 || paperPoints == 9 || metalPoints == 9)
                                 {
                                     phoneCallNeeded = true;
                                 }
@@ -1003,7 +1003,7 @@ namespace RecycleFamily
                     // Litter already waiting to be picked up is not queued a second time.
                     if (obj.obstacleOnScreen && !materialsToPick.Contains(obj))
                     {
-                        if (obj.bounds.Contains((newState.X), (newState.Y)))
+                        if (obj.bounds.Contains(newState.X, newState.Y))
                         {
                             // The counter takes in this click's own point, so the point is
                             // enqueued before this loop runs.
