@@ -1063,7 +1063,7 @@ namespace RecycleFamily
         {
             spriteBatch.Begin();
             
-            spriteBatch.Draw(background1, new Rectangle(0, 0, 800, 600), Color.White);
+            spriteBatch.Draw(background1, new Rectangle(0, 0, ScreenWidth, ScreenHeight), Color.White);
 
             spriteBatch.Draw(paper, new Rectangle(paperX, paperY, materialWidth, materialHeight), Color.White);
             spriteBatch.Draw(metal, new Rectangle(metalX, metalY, materialWidth, materialHeight), Color.White);
