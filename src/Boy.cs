@@ -703,55 +703,55 @@ namespace RecycleFamily
                     // Pixels moved per update; the fuller the bag, the slower the boy. Integer
                     // division: empty bag gives (10*4)/3 = 13, six items give (4*4)/3 = 5. The bag
                     // never holds more than six, so the step never reaches zero.
-                    int threeNodes = ((10 - boyBag.Count)*4)/3;
+                    int pixelsPerUpdate = ((10 - boyBag.Count)*4)/3;
 
                     switch (boyMovingDirection)
                     {
                         case Direction.Up:
                             // Snap onto the target instead of overshooting it; reaching it ends
                             // this step.
-                            if (boyY - threeNodes <= boyObj.Y)
+                            if (boyY - pixelsPerUpdate <= boyObj.Y)
                             {
                                 nodeBreaked = true;
                                 boyY = boyObj.Y;
                             }
                             else
                             {
-                                boyY -= threeNodes;
+                                boyY -= pixelsPerUpdate;
                             }
                             break;
                         case Direction.Down:
-                            if (boyY + threeNodes >= boyObj.Y)
+                            if (boyY + pixelsPerUpdate >= boyObj.Y)
                             {
                                 nodeBreaked = true;
                                 boyY = boyObj.Y;
                             }
                             else
                             {
-                                boyY += threeNodes;
+                                boyY += pixelsPerUpdate;
                             }
                             
                             break;
                         case Direction.Left:
-                            if (boyX - threeNodes <= boyObj.X)
+                            if (boyX - pixelsPerUpdate <= boyObj.X)
                             {
                                 nodeBreaked = true;
                                 boyX = boyObj.X;
                             }
                             else
                             {
-                                boyX -= threeNodes;
+                                boyX -= pixelsPerUpdate;
                             }
                             break;
                         case Direction.Right:
-                            if (boyX + threeNodes >= boyObj.X)
+                            if (boyX + pixelsPerUpdate >= boyObj.X)
                             {
                                 nodeBreaked = true;
                                 boyX = boyObj.X;
                             }
                             else
                             {
-                                boyX += threeNodes;
+                                boyX += pixelsPerUpdate;
                             }
                             break;
                     }
