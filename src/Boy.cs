@@ -993,7 +993,8 @@ namespace RecycleFamily
                 {
                     pathQueue.Enqueue(currentPoint);
                 }
-                // Arrivals until this click's point is reached: the paths queued and the one under way.
+                // Arrivals until this click's point is reached: the paths queued, this click's own
+                // point among them, and the one under way.
                 int untilPickUp = pathQueue.Count + (path.pointList == null ? 0 : 1);
                 #region MaterialToPickup Button
                 // Slots 50 wide at X 205 and 255 share an edge. Rectangle.Contains excludes the
@@ -1005,8 +1006,6 @@ namespace RecycleFamily
                     {
                         if (obj.bounds.Contains(newState.X, newState.Y))
                         {
-                            // The counter takes in this click's own point, so the point is
-                            // enqueued before this loop runs.
                             nextMaterialPickUp.Enqueue(new Times(untilPickUp));
                             materialsToPick.Enqueue(obj);
                         }
